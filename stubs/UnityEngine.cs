@@ -80,7 +80,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
     }
 
     public class MonoBehaviour : Component
@@ -105,7 +104,7 @@ namespace UnityEngine
             method?.Invoke(this, method.GetParameters().Length == 0 ? null : args);
         }
 
-        // Calls each invoke that is due by Time.time, in the order they fall due.
+        // Calls the invokes that are due by Time.time until none is left due.
         internal void RunInvokes()
         {
             while (true)

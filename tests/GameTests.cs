@@ -69,7 +69,7 @@ public class GameTests
         Assert.False(drag.things[0].GetComponent<Rigidbody2D>().simulated);
         Engine.Frame(0.25f);
         Assert.True(drag.things[0].GetComponent<Rigidbody2D>().simulated);
-        Assert.True(drag.GetComponent<AudioSource>().isPlaying);
+        Assert.True(drag.gameObject.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(spawn, drag.things[1].transform.position);
         Engine.Frame(0.25f, KeyCode.None, Moved(1, 1));
         Engine.Frame(0.25f);
@@ -86,7 +86,7 @@ public class GameTests
         Engine.Frame(0.25f, KeyCode.None, new Touch { phase = TouchPhase.Began });
         Engine.Frame(0.25f);
         Assert.False(drag.things[0].GetComponent<Rigidbody2D>().simulated);
-        Assert.False(drag.GetComponent<AudioSource>().isPlaying);
+        Assert.False(drag.gameObject.GetComponent<AudioSource>().isPlaying);
     }
 
     [Fact]
@@ -97,7 +97,7 @@ public class GameTests
         Engine.Frame(0.5f);
         Assert.True(count.image.activeSelf);
         Assert.Equal("2", count.txt.text);
-        Assert.True(count.GetComponent<AudioSource>().isPlaying);
+        Assert.True(count.gameObject.GetComponent<AudioSource>().isPlaying);
         Engine.Frame(0.5f);
         Assert.Equal("2", count.txt.text);
         Engine.Frame(0.5f);
