@@ -69,7 +69,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value)
         {
-            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToArray())
+            foreach (MonoBehaviour behaviour in behaviours.ToArray())
                 behaviour.Call(methodName, value);
         }
 
@@ -193,7 +193,7 @@ namespace UnityEngine
             Input.keyDown = key;
             Input.touches = touches;
             MonoBehaviour[] behaviours = GameObject.scene.SelectMany(go => go.behaviours).ToArray();
-            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.gameObject.activeSelf && !b.started).ToArray())
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.gameObject.activeSelf && !b.started))
             {
                 behaviour.started = true;
                 behaviour.Call("Start");
