@@ -25,18 +25,15 @@ public class buttonEvent : MonoBehaviour {
         // Saved value is the highest unlocked level; defaults to 1 so the first level is always
         // open on a fresh install.
         int get = PlayerPrefs.GetInt("save", 1);
-        // Each tagged button must be named with a plain integer, or int.Parse throws. Buttons are
-        // enabled in the order FindGameObjectsWithTag returns them, so stopping at the saved
-        // number only unlocks the right set if that order matches the numbering.
+        // Each tagged button must be named with a plain integer, or int.Parse throws. Each button
+        // is judged by its own number, whatever order FindGameObjectsWithTag returns them in.
         GameObject[] gos = GameObject.FindGameObjectsWithTag("Chose");
         foreach (GameObject go in gos)
         {
-            go.GetComponent<Button>().interactable = true;
-            // The matching button is enabled before the break, so with save = 3 buttons up to and
-            // including "3" become interactable.
-            if (int.Parse(go.name) == get)
+            // With save = 3 buttons up to and including "3" become interactable.
+            if (int.Parse(go.name) <= get)
             {
-                break;
+                go.GetComponent<Button>().interactable = true;
             }
         }
     }

@@ -141,13 +141,13 @@ public class GameTests
     public void LevelSelectUnlocksButtonsUpToTheSave()
     {
         PlayerPrefs.SetInt("save", 3);
-        Button[] buttons = Enumerable.Range(1, 5).Select(i => new GameObject(i.ToString()) { tag = "Chose" }.AddComponent<Button>()).ToArray();
+        Button[] buttons = new[] { 2, 5, 1, 4, 3 }.Select(i => new GameObject(i.ToString()) { tag = "Chose" }.AddComponent<Button>()).ToArray();
         foreach (Button button in buttons)
             button.interactable = false;
         buttonEvent chose = Hidden("chose").AddComponent<buttonEvent>();
         chose.showChose();
         Assert.True(chose.gameObject.activeSelf);
-        Assert.Equal(new[] { true, true, true, false, false }, buttons.Select(b => b.interactable));
+        Assert.Equal(new[] { true, false, true, false, true }, buttons.Select(b => b.interactable));
     }
 
     [Fact]
