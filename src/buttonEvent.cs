@@ -24,14 +24,14 @@ public class buttonEvent : MonoBehaviour {
         gameObject.SetActive(true);
         // Saved value is the highest unlocked level; defaults to 1 so the first level is always
         // open on a fresh install.
-        int get = PlayerPrefs.GetInt("save", 1);
+        int save = PlayerPrefs.GetInt("save", 1);
         // Each tagged button must be named with a plain integer, or int.Parse throws. Each button
         // is judged by its own number, whatever order FindGameObjectsWithTag returns them in.
         GameObject[] gos = GameObject.FindGameObjectsWithTag("Chose");
         foreach (GameObject go in gos)
         {
             // With save = 3 buttons up to and including "3" become interactable.
-            if (int.Parse(go.name) <= get)
+            if (int.Parse(go.name) <= save)
             {
                 go.GetComponent<Button>().interactable = true;
             }

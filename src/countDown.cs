@@ -64,12 +64,12 @@ public class countDown : MonoBehaviour {
             this.gameObject.SetActive(false);
             image.SetActive(false);
             CancelInvoke();
-            int get = PlayerPrefs.GetInt("save", 1);
+            int save = PlayerPrefs.GetInt("save", 1);
             // Only winning the highest unlocked level advances the save, capped at 15, so
             // replaying earlier levels never changes progress.
-            if (get == nowNum.sceneNum&&get!=15)
+            if (save == nowNum.sceneNum&&save!=15)
             {
-                PlayerPrefs.SetInt("save", get + 1);
+                PlayerPrefs.SetInt("save", save + 1);
             }
         }
     }
